@@ -4,12 +4,14 @@ using System.Reflection;
 using UnityEngine;
 using UnityEngine.Events;
 using UnityEngine.UI;
+using UnityStandardAssets.Utility;
 
 public static class Scenes
 {
     public static void Register()
     {
         Engine.Scene("menu", Menu);
+        Engine.Scene("game", Game);
         GameObject ads = Engine.Prefab("Ads");
         ads.AddComponent<Ads>();
         Engine.Resource("Ads", ads);
@@ -82,5 +84,51 @@ public static class Scenes
             int map = i;
             menu.MapButton[i] = Add<Image>("lock" + i, Button("map" + i, menu.canvas3, () => menu.MapChoise(map)).transform);
         }
+    }
+
+    static void Game()
+    {
+        StartScript start = Add<StartScript>("StartScript", null);
+        start.sf = Add<SmoothFollow>("camera", null);
+        Serialized(start.sf, "rotationDamping", 3f);
+        Serialized(start.sf, "heightDamping", 2f);
+        for (int i = 0; i < 6; i++)
+        {
+            start.Level[i] = Engine.Prefab("level" + i);
+            Add<Collider>("Finish", start.Level[i].transform).gameObject.AddComponent<Finish>();
+            Add<Collider>("LoseTrigger", start.Level[i].transform).gameObject.AddComponent<LoseTrigger>();
+            start.LevelStartPoint[i] = Obj("start" + i, null, i * 100, 0, -50);
+        }
+        for (int i = 0; i < 7; i++)
+        {
+            start.Car[i] = Engine.Prefab("car" + i);
+            start.Car[i].tag = "Player";
+            start.Car[i].AddComponent<Rigidbody>();
+            start.Car[i].AddComponent<Collider>();
+            RCC_CarControllerV3 car = start.Car[i].AddComponent<RCC_CarControllerV3>();
+            car.steerAngle = 40;
+            car.point = Obj("point", start.Car[i].transform, 0, 1, 0).transform;
+        }
+
+        GameMenuScript menu = Add<GameMenuScript>("GameMenuScript", null);
+        menu.RCCCanvas = Add<Canvas>("RCCCanvas", null);
+        menu.Timer = Add<Text>("Timer", menu.RCCCanvas.transform);
+        Button("pause", menu.RCCCanvas, menu.Pause);
+        menu.reward = Button("reward", menu.RCCCanvas, menu.RewardTime, true);
+        menu.reward.gameObject.SetActive(false);
+
+        menu.PauseCanvas = Add<Canvas>("PauseCanvas", null);
+        menu.pause_mm = Button("pause_mm", menu.PauseCanvas, menu.MainMenu);
+        menu.pause_res = Button("pause_res", menu.PauseCanvas, menu.Restart);
+        menu.pause_con = Button("pause_con", menu.PauseCanvas, menu.Pause);
+
+        menu.WinCanvas = Add<Canvas>("WinCanvas", null);
+        menu.rewardtext = Add<Text>("rewardtext", menu.WinCanvas.transform);
+        menu.win_con = Button("win_con", menu.WinCanvas, menu.NextLevel);
+        menu.rewardc = Button("rewardc", menu.WinCanvas, menu.RewardCoin, true);
+
+        menu.LoseCanvas = Add<Canvas>("LoseCanvas", null);
+        menu.lose_mm = Button("lose_mm", menu.LoseCanvas, menu.MainMenu);
+        menu.lose_res = Button("lose_res", menu.LoseCanvas, menu.Restart);
     }
 }

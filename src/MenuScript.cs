@@ -321,7 +321,7 @@ public class MenuScript : MonoBehaviour
         if(PlayerPrefs.GetInt("mapisopen") >= map)
         {
             PlayerPrefs.SetInt("map", map);
-            SceneManager.LoadScene("Game");
+            SceneManager.LoadScene("game");
         }
     }
 
