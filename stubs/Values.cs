@@ -127,15 +127,15 @@ namespace UnityEngine
 
     public static class Mathf
     {
-        public const float Deg2Rad = MathF.PI / 180;
-        public const float Rad2Deg = 180 / MathF.PI;
+        internal const float Deg2Rad = MathF.PI / 180;
+        internal const float Rad2Deg = 180 / MathF.PI;
 
         public static float Sin(float f)
         {
             return MathF.Sin(f);
         }
 
-        public static float Clamp01(float value)
+        internal static float Clamp01(float value)
         {
             return Math.Clamp(value, 0f, 1f);
         }
@@ -170,7 +170,7 @@ namespace UnityEngine
     // The save: read from its file at the first use after a start, written by Save.
     public static class PlayerPrefs
     {
-        public static string path = Path.Combine(AppContext.BaseDirectory, "playerprefs.txt");
+        private static readonly string path = Path.Combine(AppContext.BaseDirectory, "playerprefs.txt");
         private static Dictionary<string, int> values;
 
         private static Dictionary<string, int> Values
