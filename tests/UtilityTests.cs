@@ -1,6 +1,5 @@
 using System.Collections.Generic;
 using System.Linq;
-using System.Reflection;
 using UnityEngine;
 using UnityEngine.SceneManagement;
 using UnityEngine.UI;
@@ -14,11 +13,6 @@ public class UtilityTests
     public UtilityTests()
     {
         Engine.Reset();
-    }
-
-    static void Set(object target, string field, object value)
-    {
-        target.GetType().GetField(field, BindingFlags.Instance | BindingFlags.NonPublic).SetValue(target, value);
     }
 
     [Fact]
@@ -106,8 +100,8 @@ public class UtilityTests
         GameObject child = new GameObject("child");
         child.transform.parent = obj.transform;
         TimedObjectDestructor destructor = obj.AddComponent<TimedObjectDestructor>();
-        Set(destructor, "m_TimeOut", 0.5f);
-        Set(destructor, "m_DetachChildren", detach);
+        Scenes.Serialized(destructor, "m_TimeOut", 0.5f);
+        Scenes.Serialized(destructor, "m_DetachChildren", detach);
         obj.SetActive(true);
         Engine.Run(0.45f);
         Assert.True(obj);
@@ -122,8 +116,8 @@ public class UtilityTests
         GameObject target = new GameObject("target");
         target.transform.position = new Vector3(5, 0, 5);
         SmoothFollow follow = new GameObject("camera").AddComponent<SmoothFollow>();
-        Set(follow, "rotationDamping", 3f);
-        Set(follow, "heightDamping", 2f);
+        Scenes.Serialized(follow, "rotationDamping", 3f);
+        Scenes.Serialized(follow, "heightDamping", 2f);
         follow.SetTarget = target.transform;
         Engine.Run(5);
         Vector3 position = follow.transform.position;
