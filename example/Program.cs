@@ -26,7 +26,8 @@ public static class Player
         return Screen();
     }
 
-    // click NAME, wait SECONDS or enter NAME.
+    // click NAME, skip NAME (click, and close any ad it shows before its end), wait SECONDS or
+    // enter NAME.
     public static string Command(string line)
     {
         string[] words = line.Split(' ', 2);
@@ -35,12 +36,15 @@ public static class Player
         switch (words[0])
         {
             case "click":
+            case "skip":
                 Button button = obj ? obj.GetComponent<Button>() : null;
                 if (!button || !Visible(obj.transform))
                 {
                     return "no button " + name + " in sight";
                 }
+                UnityEngine.Advertisements.Advertisement.skip = words[0] == "skip";
                 button.onClick.Invoke();
+                UnityEngine.Advertisements.Advertisement.skip = false;
                 Step();
                 break;
             case "wait":
@@ -56,7 +60,7 @@ public static class Player
                 Step();
                 break;
             default:
-                return "commands: click NAME, wait SECONDS, enter NAME";
+                return "commands: click NAME, skip NAME, wait SECONDS, enter NAME";
         }
         return Screen();
     }

@@ -59,11 +59,18 @@ public class Ads : MonoBehaviour {
         }
     }
 
-    public bool RewardedAd()
+    public bool RewardedAd(System.Action reward)
     {
         if (Advertisement.IsReady("rewardedVideo"))
         {
-            Advertisement.Show("rewardedVideo");
+            // The reward is given only once the player has watched the ad to its end.
+            Advertisement.Show("rewardedVideo", new ShowOptions { resultCallback = result =>
+            {
+                if (result == ShowResult.Finished)
+                {
+                    reward();
+                }
+            }});
             return true;
         }
         return false;

@@ -65,7 +65,7 @@ public class GameMenuScript : MonoBehaviour {
             }
             // The extra time button appears once under half the level time is left, e.g. below 60
             // s of 120.
-            if(timer < LevelTime/2)
+            else if(timer < LevelTime/2)
             {
                 reward.gameObject.SetActive(true);
             }
@@ -194,23 +194,23 @@ public class GameMenuScript : MonoBehaviour {
 
     public void RewardTime()
     {
-        if (Ads.Inst.RewardedAd())
+        Ads.Inst.RewardedAd(() =>
         {
             // This sets the clock back to the full level time rather than adding to what is left.
-            // It happens only when a rewarded ad is ready.
+            // It happens only when a rewarded ad is watched to its end.
             timer = LevelTime;
             reward.gameObject.SetActive(false);
-        }
+        });
     }
 
     public void RewardCoin()
     {
-        if (Ads.Inst.RewardedAd())
+        Ads.Inst.RewardedAd(() =>
         {
             coins *= 2;
             coin(coins);
             rewardc.gameObject.SetActive(false);
-        }
+        });
     }
     public void ButtonOnEnable(Button button, int id)
     {

@@ -593,12 +593,12 @@ public class MenuScript : MonoBehaviour
 
     public void Reward()
     {
-        if (Ads.Inst.RewardedAd())
+        Ads.Inst.RewardedAd(() =>
         {
             PlayerPrefs.SetInt("coin", PlayerPrefs.GetInt("coin") + 100);
             CoinRefresh();
             reward.gameObject.SetActive(false);
-        }
+        });
     }
     public void OpenUrl(string URL)
 	        {

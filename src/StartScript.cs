@@ -22,9 +22,9 @@ public class StartScript : MonoBehaviour
 
     private void Start()
     {
-        GameObject level = Instantiate(Level[PlayerPrefs.GetInt("map")], new Vector3(0, 0, 0), new Quaternion(0, 0, 0, 0));
+        GameObject level = Instantiate(Level[PlayerPrefs.GetInt("map")], new Vector3(0, 0, 0), Quaternion.identity);
 
-        car = Instantiate(Car[PlayerPrefs.GetInt("car")], LevelStartPoint[PlayerPrefs.GetInt("map")].transform.position, new Quaternion(0, 0, 0, 0));
+        car = Instantiate(Car[PlayerPrefs.GetInt("car")], LevelStartPoint[PlayerPrefs.GetInt("map")].transform.position, Quaternion.identity);
 
         RccCar = car.GetComponent<RCC_CarControllerV3>();
 

@@ -64,10 +64,20 @@ namespace UnityEngine.SceneManagement
 
 namespace UnityEngine.Advertisements
 {
+    public enum ShowResult { Failed, Skipped, Finished }
+
+    public class ShowOptions
+    {
+        public System.Action<ShowResult> resultCallback { get; set; }
+    }
+
     // Stand-in for the ad service: no ad is fetched; the service is ready once initialised, and
-    // showing an ad prints its placement.
+    // showing an ad prints its placement. The player watches each ad to its end unless the host
+    // sets skip.
     public static class Advertisement
     {
+        public static bool skip;
+
         public static bool isInitialized { get; internal set; }
 
         public static void Initialize(string gameId)
@@ -82,7 +92,13 @@ namespace UnityEngine.Advertisements
 
         public static void Show(string placementId)
         {
-            System.Console.WriteLine("Ad shown: " + placementId);
+            Show(placementId, null);
+        }
+
+        public static void Show(string placementId, ShowOptions showOptions)
+        {
+            System.Console.WriteLine("Ad shown: " + placementId + (skip ? ", skipped" : ""));
+            showOptions?.resultCallback?.Invoke(skip ? ShowResult.Skipped : ShowResult.Finished);
         }
     }
 }

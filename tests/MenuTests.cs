@@ -150,6 +150,8 @@ public class MenuTests
     public void RewardedAdGivesCoinsOnceTheServiceIsReady()
     {
         Assert.Contains("[reward]", Play("click play", "click reward"));
+        Assert.Contains("[reward]", Play("skip reward"));
+        Assert.Equal(0, PlayerPrefs.GetInt("coin"));
         Assert.Contains("Ad shown: rewardedVideo", Printed(() => Play("click reward")));
         Assert.DoesNotContain("[reward]", Player.Screen());
         Assert.Equal(100, PlayerPrefs.GetInt("coin"));

@@ -115,6 +115,7 @@ public class RaceTests
         Assert.StartsWith("WinCanvas:  rewardtext \"Time - 99 sec / Reward - 198 coins\"", screen);
         Assert.True(Car.GetComponent<Rigidbody>().isKinematic);
         ReadyAds();
+        Assert.Contains("Reward - 198 coins\"  [win_con]  [rewardc]", Play("skip rewardc"));
         screen = Play("click rewardc");
         Assert.Contains("Reward - 396 coins", screen);
         Assert.DoesNotContain("[rewardc]", screen);
@@ -155,6 +156,7 @@ public class RaceTests
         Race(0);
         ReadyAds();
         Assert.Contains("[reward]", Play("wait 70"));
+        Assert.Contains("[reward]", Play("skip reward"));
         Assert.Equal("RCCCanvas:  Timer \"01:59\"  [pause]", Play("click reward"));
     }
 
