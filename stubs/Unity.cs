@@ -64,7 +64,7 @@ namespace UnityEngine.SceneManagement
 
 namespace UnityEngine.Advertisements
 {
-    public enum ShowResult { Failed, Skipped, Finished }
+    public enum ShowResult { Skipped, Finished }
 
     public class ShowOptions
     {
