@@ -48,7 +48,7 @@ public class Ads : MonoBehaviour {
     {
         // The prefab named "Ads" must sit in a Resources folder and carry this component.
         GameObject obj = Resources.Load("Ads") as GameObject;
-        Instantiate(obj, Vector3.zero, Quaternion.Euler(Vector3.zero));
+        Instantiate(obj, Vector3.zero, Quaternion.identity);
     }
 
     public void ShowAd()

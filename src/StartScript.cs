@@ -15,14 +15,14 @@ public class StartScript : MonoBehaviour
     public Transform[] CamPos = new Transform[7];
     public SmoothFollow sf;
 
-    void s()
+    void SetCameraTarget()
     {
         sf.SetTarget = car.GetComponent<RCC_CarControllerV3>().point;
     }
 
     private void Start()
     {
-        GameObject level = Instantiate(Level[PlayerPrefs.GetInt("map")], new Vector3(0, 0, 0), Quaternion.identity);
+        Instantiate(Level[PlayerPrefs.GetInt("map")], Vector3.zero, Quaternion.identity);
 
         car = Instantiate(Car[PlayerPrefs.GetInt("car")], LevelStartPoint[PlayerPrefs.GetInt("map")].transform.position, Quaternion.identity);
 
@@ -84,6 +84,6 @@ public class StartScript : MonoBehaviour
             RccCar.highspeedsteerAngle = RccCar.steerAngle * 0.5f;
         }
 
-        Invoke("s", 0.1f);
+        Invoke("SetCameraTarget", 0.1f);
     }
 }
