@@ -131,8 +131,7 @@ public class GameMenuScript : MonoBehaviour {
 
             // With ints the upper bound is excluded, so the roll is 0 to 3 and an ad shows one
             // time in four.
-            int showadd = UnityEngine.Random.Range(0, 4);
-            if (showadd == 1)
+            if (UnityEngine.Random.Range(0, 4) == 1)
             {
                 Ads.Inst.ShowAd();
             }
@@ -155,10 +154,9 @@ public class GameMenuScript : MonoBehaviour {
 
         // The cast truncates before doubling, so 37.8 s left gives 37 * 2 = 74 coins.
         coins = (int)timer * 2;
-        coin(coins);
+        ShowReward(coins);
 
-        int showadd = UnityEngine.Random.Range(0, 4);
-        if (showadd == 1)
+        if (UnityEngine.Random.Range(0, 4) == 1)
         {
             Ads.Inst.ShowAd();
         }
@@ -179,17 +177,16 @@ public class GameMenuScript : MonoBehaviour {
 
         reward.gameObject.SetActive(false);
 
-        int showadd = UnityEngine.Random.Range(0, 4);
-        if (showadd == 1)
+        if (UnityEngine.Random.Range(0, 4) == 1)
         {
             Ads.Inst.ShowAd();
         }
     }
 
-    void coin(int coins)
+    void ShowReward(int coins)
     {
-        string[] s = timer.ToString().Split('.');
-        rewardtext.text = "Time - " + s[0]+" sec" + "\nReward - " + coins+ " coins";
+        string[] seconds = timer.ToString().Split('.');
+        rewardtext.text = "Time - " + seconds[0]+" sec" + "\nReward - " + coins+ " coins";
     }
 
     public void RewardTime()
@@ -208,7 +205,7 @@ public class GameMenuScript : MonoBehaviour {
         Ads.Inst.RewardedAd(() =>
         {
             coins *= 2;
-            coin(coins);
+            ShowReward(coins);
             rewardc.gameObject.SetActive(false);
         });
     }
