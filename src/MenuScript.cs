@@ -230,78 +230,78 @@ public class MenuScript : MonoBehaviour
         {
             if(PlayerPrefs.GetInt("carisopen1") == 1)
             {
-                en(true);
+                ShowCarButtons(true);
             }
             else
             {
-                en(false);
+                ShowCarButtons(false);
             }
         }
         if (carindex == 2)
         {
             if (PlayerPrefs.GetInt("carisopen2") == 1)
             {
-                en(true);
+                ShowCarButtons(true);
             }
             else
             {
-                en(false);
+                ShowCarButtons(false);
             }
         }
         if (carindex == 3)
         {
             if (PlayerPrefs.GetInt("carisopen3") == 1)
             {
-                en(true);
+                ShowCarButtons(true);
             }
             else
             {
-                en(false);
+                ShowCarButtons(false);
             }
         }
         if (carindex == 4)
         {
             if (PlayerPrefs.GetInt("carisopen4") == 1)
             {
-                en(true);
+                ShowCarButtons(true);
             }
             else
             {
-                en(false);
+                ShowCarButtons(false);
             }
         }
         if (carindex == 5)
         {
             if (PlayerPrefs.GetInt("carisopen5") == 1)
             {
-                en(true);
+                ShowCarButtons(true);
             }
             else
             {
-                en(false);
+                ShowCarButtons(false);
             }
         }
         if (carindex == 6)
         {
             if (PlayerPrefs.GetInt("carisopen6") == 1)
             {
-                en(true);
+                ShowCarButtons(true);
             }
             else
             {
-                en(false);
+                ShowCarButtons(false);
             }
         }
 
         if(carindex == 0)
         {
-            en(true);
+            ShowCarButtons(true);
         }
     }
 
-    void en(bool en)
+    void ShowCarButtons(bool isOpen)
     {
-        if(en)
+        if(isOpen)
         {
             panel.SetActive(true);
             tomaps.gameObject.SetActive(true);
