@@ -91,11 +91,6 @@ namespace UnityEngine
                                   cx * cy * sz - sx * sy * cz, cx * cy * cz + sx * sy * sz);
         }
 
-        public static Quaternion Euler(Vector3 euler)
-        {
-            return Euler(euler.x, euler.y, euler.z);
-        }
-
         public Vector3 eulerAngles
         {
             get
